@@ -17,7 +17,7 @@ public class ScriptTests
 		waver.line = water.AddComponent<LineRenderer>();
 		waver.mesh = water.AddComponent<WaveMesh>();
 		waver.segmentCount = 100;
-		waver.boomCurve = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(0.5f, 1f), new Keyframe(1f, 0f));
+		waver.boomCurve = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(0.5f, 1f), new Keyframe(1f, 0.5f));
 		waver.idleWaves = new IdleWave[0];
 		GameObject splash = new GameObject();
 		splash.AddComponent<Splasher>().particles = particles = splash.AddComponent<ParticleSystem>();
@@ -48,7 +48,7 @@ public class ScriptTests
 	{
 		waver.Boom(1.5f, 0.1f, 2f);
 		Assert.Equal(4f, waver.waterLevelOutPut[50], 4);
-		Assert.Equal(2f, waver.waterLevelOutPut[45], 4);
+		Assert.Equal(2.5f, waver.waterLevelOutPut[45], 4);
 		Assert.Equal(4f, waver.mesh.mesh.vertices[50].y, 4);
 		Assert.Equal(4.5f, particles.transform.position.y, 4);
 		Assert.Equal(200, particles.particleCount);
@@ -59,9 +59,9 @@ public class ScriptTests
 	{
 		waver.Boom(1.5f, 0.1f, 2f);
 		float tangent;
-		Assert.Equal(2.5f, waver.GetWaterLevelAt(1.45f, out tangent), 4);
-		Assert.Equal(40f, tangent, 3);
-		Assert.Equal(40f, waver.GetTangent(45), 3);
+		Assert.Equal(3f, waver.GetWaterLevelAt(1.45f, out tangent), 4);
+		Assert.Equal(30f, tangent, 3);
+		Assert.Equal(30f, waver.GetTangent(45), 3);
 		Assert.Equal(-999f, waver.GetWaterLevelAt(5f, out tangent));
 		Assert.Equal(0f, tangent);
 		Assert.Equal(0f, waver.GetTangent(99));
