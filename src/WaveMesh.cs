@@ -35,7 +35,7 @@ public class WaveMesh : MonoBehaviour
 		for (int i = 0; i < count; i++)
 		{
 			vertices[i] = points[i];
-			vertices[count + i] = new Vector3(width * (float)i / (float)topVerticeCount, -depth);
+			vertices[count + i] = new Vector3(width * i / topVerticeCount, -depth);
 			if (i > 0)
 			{
 				new int[6] { i - 1, i, count + i - 1, i, count + i, count + i - 1 }.CopyTo(triangles, (i - 1) * 6);

@@ -86,7 +86,7 @@ public class Waver : MonoBehaviour
 	{
 		InitSegments();
 		transformCache = base.transform;
-		mesh.width = (float)segmentCount * segmentW;
+		mesh.width = segmentCount * segmentW;
 		mesh.topVerticeCount = segmentCount;
 	}
 
@@ -143,8 +143,8 @@ public class Waver : MonoBehaviour
 				level += GetAmplitude(Time.time, i, idleWaves[j]);
 			}
 			waterLevelOutPut[i] = level;
-			WaveMesh.singleton.AddPoint(new Vector3(segmentW * (float)i, level));
-			line.SetPosition(i, new Vector3(segmentW * (float)i, level));
+			WaveMesh.singleton.AddPoint(new Vector3(segmentW * i, level));
+			line.SetPosition(i, new Vector3(segmentW * i, level));
 		}
 		baseLevel = base.transform.position.y;
 		WaveMesh.singleton.Apply();
@@ -173,7 +173,7 @@ public class Waver : MonoBehaviour
 		{
 			// t runs from 0 toward 1 across the hit, so the left and right components get mirrored
 			// halves of boomCurve.
-			float t = (float)(i - start) / (float)(end - start);
+			float t = (float)(i - start) / (end - start);
 			segments[i].amplitudeLeft += amplitude * boomCurve.Evaluate(t);
 			segments[i].amplitudeRight += amplitude * boomCurve.Evaluate(1f - t);
 		}
