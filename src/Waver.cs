@@ -162,7 +162,6 @@ public class Waver : MonoBehaviour
 
 	public void Boom(float posX, float width, float amplitude)
 	{
-		float originX = posX;
 		// World x maps to a segment index through segment width times horizontal scale; for
 		// example with x offset 0.5, segmentW 0.01 and scale 1, the index is 50.
 		int center = Mathf.RoundToInt((posX - transformCache.position.x) / (segmentW * transformCache.localScale.x));
@@ -179,8 +178,7 @@ public class Waver : MonoBehaviour
 		}
 		// The line is refreshed first so the splash height below reflects this hit.
 		UpdateLine();
-		float tangent = 0f;
-		Splasher.Splash(new Vector3(originX, GetWaterLevelAt(originX, out tangent), 0f), amplitude);
+		Splasher.Splash(new Vector3(posX, GetWaterLevelAt(posX, out _), 0f), amplitude);
 	}
 
 	public float GetWaterLevelAt(float x, out float tangent)
