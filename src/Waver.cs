@@ -85,7 +85,7 @@ public class Waver : MonoBehaviour
 	private void Awake()
 	{
 		InitSegments();
-		transformCache = base.transform;
+		transformCache = transform;
 		mesh.width = segmentCount * segmentW;
 		mesh.topVerticeCount = segmentCount;
 	}
@@ -146,7 +146,7 @@ public class Waver : MonoBehaviour
 			WaveMesh.singleton.AddPoint(new Vector3(segmentW * i, level));
 			line.SetPosition(i, new Vector3(segmentW * i, level));
 		}
-		baseLevel = base.transform.position.y;
+		baseLevel = transform.position.y;
 		WaveMesh.singleton.Apply();
 	}
 
